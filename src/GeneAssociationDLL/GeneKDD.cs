@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Collections;
+using System.IO;
+using System.Diagnostics;
+
+namespace GeneAssociationDLL
+{
+    public class GeneKDD
+    {
+        public int GenMaxLength = 0;
+        public Hashtable htAllDict = new Hashtable();
+        public Hashtable htCnName = new Hashtable();
+        public Hashtable htEnName2CnName = new Hashtable();
+        public Hashtable htGeneArticle = new Hashtable();
+        
+        public GeneKDD(string strGeneFileName)
+        {
+            LoadGene(strGeneFileName);
+        }
+
+        public void ProcessDirCorpus(string strDir)
+        {
+            int numGen = 0;
+            int numName = 0;
+            int numAll = 0;
+
+            DirectoryInfo objDir = new DirectoryInfo(strDir);
+            FileInfo[] arrFile = objDir.GetFiles("*.txt");
+            foreach (FileInfo f in arrFile)
+            {
+                string strFileName = f.FullName;
+                try
+                {
+                    StreamReader objReader = new StreamReader(strFileName);
+                    string strHead = "【摘要】:";
+                    string text = null;
+                    while ((text = objReader.ReadLine()) != null)
+                    {
+                        text = text.ToLower();
+                        int nPos = text.IndexOf(strHead);
+                        if (nPos < 0)
+                            continue;
+                        IList<string> listGen = SegmentGenCorpus(text);
+                        bool bNew = true;
+                        for (int j = 0; j < listGen.Count; j++)
+                        {
+                            numAll++;
+                            string geneFirstname = listGen[j];
+                            if (htEnName2CnName.Contains(geneFirstname))
+                            {
+                                geneFirstname = htEnName2CnName[geneFirstname].ToString();
+                            }
+                            if (!htGeneArticle.Contains(geneFirstname))
+                            {
+                                GeneInfo objInfo = new GeneInfo();
+                                objInfo.GeneSymbol = geneFirstname;
+                                objInfo.Num_Doc = 1;
+                                objInfo.Num_Gene = 1;
+                                htGeneArticle.Add(geneFirstname, objInfo);
+                                numGen++;
+                            }
+                            else
+                            {
+                                GeneInfo objInfo = (GeneInfo)htGeneArticle[geneFirstname];
+                                objInfo.Num_Gene += 1;
+                                htGeneArticle[geneFirstname] = objInfo;
+                            }
+                            for (int i = 0; i < listGen.Count; i++)
+                            {
+                                if (j != i)
+                                {
+                                    GeneInfo objInfo = (GeneInfo)htGeneArticle[geneFirstname];
+                                    if (!objInfo.GeneAssociation.Contains(listGen[i]))
+                                    {
+                                        objInfo.GeneAssociation.Add(listGen[i]);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    Debug.WriteLine(e.ToString());
+                }
+            }
+        }
+
+        public void ProcessCorpus(string fileName)
+        {
+            int numGen = 0;
+            int numName = 0;
+            int numAll = 0;
+
+            try
+            {
+                StreamReader objReader = new StreamReader(fileName);
+                string strHead = "【摘要】:";
+                string text = null;
+                while ((text = objReader.ReadLine()) != null)
+                {
+                    text = text.ToLower();
+                    int nPos = text.IndexOf(strHead);
+                    if (nPos < 0)
+                        continue;
+                    IList<string> listGen = SegmentGenCorpus(text);
+                    bool bNew=true;
+                    for (int j = 0; j < listGen.Count; j++)
+                    {
+                        numAll++;
+                        string geneFirstname = listGen[j];
+                        if (htEnName2CnName.Contains(geneFirstname))
+                        {
+                            geneFirstname = htEnName2CnName[geneFirstname].ToString();
+                        }
+                        if (!htGeneArticle.Contains(geneFirstname))
+                        {
+                            GeneInfo objInfo = new GeneInfo();
+                            objInfo.GeneSymbol=geneFirstname;
+                            objInfo.Num_Doc=1;
+                            objInfo.Num_Gene=1;
+                            htGeneArticle.Add(geneFirstname, objInfo);
+                            numGen++;
+                        }
+                        else
+                        {
+                            GeneInfo objInfo=(GeneInfo) htGeneArticle[geneFirstname];
+                            objInfo.Num_Gene += 1;
+                            htGeneArticle[geneFirstname] = objInfo;
+                        }
+                        for (int i = 0; i < listGen.Count; i++)
+                        {
+                            if (j != i)
+                            {
+                                GeneInfo objInfo = (GeneInfo)htGeneArticle[geneFirstname];
+                                if (!objInfo.GeneAssociation.Contains(listGen[i]))
+                                {
+                                    objInfo.GeneAssociation.Add(listGen[i]);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.WriteLine(e.ToString());
+            }
+        }
+
+        public IList<string> SegmentGenCorpus(string text)
+        {
+            IList<string> segGen = new List<string>();
+            int len = text.Length;
+            string chTemp = string.Empty;
+            int numMaxLen = this.GenMaxLength;
+            int numWordLength = numMaxLen;
+            int start = 0;
+            int end = text.Length;
+            string[] arrWord = text.Split(' ');
+            while (end > 0)
+            {
+                if (end < numWordLength) numWordLength = end;
+                string sub = text.Substring(start, numWordLength);
+ 
+                if (htAllDict.Contains(sub))
+                {
+                    segGen.Add(sub);
+                    start = start + numWordLength;
+                    end = end - numWordLength;
+                    numWordLength = numMaxLen;
+                }
+                else if (numWordLength == 1)
+                {
+                    start++;
+                    end--;
+                    numWordLength = numMaxLen;
+                }
+                else
+                {
+                    numWordLength = numWordLength - 1;
+                }
+            }
+            return segGen;
+        }
+        public void LoadGene(string fileName)
+        {
+            try
+            {
+                StreamReader sr = new StreamReader(fileName, Encoding.Default);
+                string text = "";
+                while ((text = sr.ReadLine()) != null)
+                {
+                    text = text.Trim();
+                    string[] arrText = text.Split('\t');
+                    if (arrText.Length != 2)
+                        continue;
+                    string cnname = arrText[1].Trim();
+                    string entname = arrText[0].Trim();
+
+                    if (this.GenMaxLength < entname.Length)
+                        this.GenMaxLength = entname.Length;
+
+                    if (cnname.Trim().ToLower() != entname.Trim().ToLower())
+                    {
+                        if (htAllDict.ContainsKey(entname.Trim().ToLower()))
+                            continue;
+                        htAllDict.Add(cnname.ToLower(),null);
+                        htAllDict.Add(entname.ToLower(), null);
+                    }
+                    else
+                    {
+                        if (htAllDict.ContainsKey(entname.Trim().ToLower()))
+                            continue;
+                        htAllDict.Add(cnname.ToLower(), null);
+                    }
+                    htCnName.Add(cnname.ToLower(), null);
+                    htEnName2CnName.Add(entname.ToLower(), cnname.ToLower());
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.WriteLine(e.ToString());
+            }
+        }
+    }
+}
