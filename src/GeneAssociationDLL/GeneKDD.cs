@@ -202,12 +202,14 @@ namespace GeneAssociationDLL
 
                     if (this.GenMaxLength < entname.Length)
                         this.GenMaxLength = entname.Length;
+                    if (this.GenMaxLength < cnname.Length)
+                        this.GenMaxLength = cnname.Length;
 
                     if (cnname.Trim().ToLower() != entname.Trim().ToLower())
                     {
                         if (htAllDict.ContainsKey(entname.Trim().ToLower()))
                             continue;
-                        htAllDict.Add(cnname.ToLower(),null);
+                        htAllDict[cnname.ToLower()] = null;
                         htAllDict.Add(entname.ToLower(), null);
                     }
                     else
@@ -216,7 +218,7 @@ namespace GeneAssociationDLL
                             continue;
                         htAllDict.Add(cnname.ToLower(), null);
                     }
-                    htCnName.Add(cnname.ToLower(), null);
+                    htCnName[cnname.ToLower()] = null;
                     htEnName2CnName.Add(entname.ToLower(), cnname.ToLower());
                 }
             }
