@@ -58,6 +58,7 @@ namespace GeneAssociationDLL
                                 objInfo.GeneSymbol = geneFirstname;
                                 objInfo.Num_Doc = 1;
                                 objInfo.Num_Gene = 1;
+                                objInfo.GeneInDocs.Add(text);
                                 htGeneArticle.Add(geneFirstname, objInfo);
                                 numGen++;
                             }
@@ -65,16 +66,22 @@ namespace GeneAssociationDLL
                             {
                                 GeneInfo objInfo = (GeneInfo)htGeneArticle[geneFirstname];
                                 objInfo.Num_Gene += 1;
+                                if (!objInfo.GeneInDocs.Contains(text))
+                                {
+                                    objInfo.GeneInDocs.Add(text);
+                                    objInfo.Num_Doc += 1;
+                                }
                                 htGeneArticle[geneFirstname] = objInfo;
                             }
                             for (int i = 0; i < listGen.Count; i++)
                             {
-                                if (j != i)
+                                string geneOthername = htEnName2CnName.Contains(listGen[i]) ? htEnName2CnName[listGen[i]].ToString() : listGen[i];
+                                if (geneOthername != geneFirstname)
                                 {
                                     GeneInfo objInfo = (GeneInfo)htGeneArticle[geneFirstname];
-                                    if (!objInfo.GeneAssociation.Contains(listGen[i]))
+                                    if (!objInfo.GeneAssociation.Contains(geneOthername))
                                     {
-                                        objInfo.GeneAssociation.Add(listGen[i]);
+                                        objInfo.GeneAssociation.Add(geneOthername);
                                     }
                                 }
                             }
@@ -121,6 +128,7 @@ namespace GeneAssociationDLL
                             objInfo.GeneSymbol=geneFirstname;
                             objInfo.Num_Doc=1;
                             objInfo.Num_Gene=1;
+                            objInfo.GeneInDocs.Add(text);
                             htGeneArticle.Add(geneFirstname, objInfo);
                             numGen++;
                         }
@@ -128,16 +136,22 @@ namespace GeneAssociationDLL
                         {
                             GeneInfo objInfo=(GeneInfo) htGeneArticle[geneFirstname];
                             objInfo.Num_Gene += 1;
+                            if (!objInfo.GeneInDocs.Contains(text))
+                            {
+                                objInfo.GeneInDocs.Add(text);
+                                objInfo.Num_Doc += 1;
+                            }
                             htGeneArticle[geneFirstname] = objInfo;
                         }
                         for (int i = 0; i < listGen.Count; i++)
                         {
-                            if (j != i)
+                            string geneOthername = htEnName2CnName.Contains(listGen[i]) ? htEnName2CnName[listGen[i]].ToString() : listGen[i];
+                            if (geneOthername != geneFirstname)
                             {
                                 GeneInfo objInfo = (GeneInfo)htGeneArticle[geneFirstname];
-                                if (!objInfo.GeneAssociation.Contains(listGen[i]))
+                                if (!objInfo.GeneAssociation.Contains(geneOthername))
                                 {
-                                    objInfo.GeneAssociation.Add(listGen[i]);
+                                    objInfo.GeneAssociation.Add(geneOthername);
                                 }
                             }
                         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using GeneAssociationDLL;
 using Xunit;
@@ -13,6 +14,31 @@ namespace GeneAssociationDLL.Tests
             return fileName;
         }
 
+        private const string Dictionary = "p53\t肿瘤蛋白p53\ntp53\t肿瘤蛋白p53\nEGFR\t表皮生长因子受体\nKRAS\tKRAS\n";
+        private const string Abstract1 = "【摘要】:本研究发现p53与EGFR在肺癌中共同表达,tp53突变。\n";
+        private const string Abstract2 = "【摘要】:表皮生长因子受体与KRAS相关。\n";
+
+        private static void AssertGene(GeneKDD objKDD, string name, int numGene, int numDoc, params string[] associations)
+        {
+            GeneInfo objInfo = (GeneInfo)objKDD.htGeneArticle[name];
+            Assert.Equal(numGene, objInfo.Num_Gene);
+            Assert.Equal(numDoc, objInfo.Num_Doc);
+            Assert.Equal(numDoc, objInfo.GeneInDocs.Count);
+            string[] actual = (string[])objInfo.GeneAssociation.ToArray(typeof(string));
+            Array.Sort(actual);
+            Array.Sort(associations);
+            Assert.Equal(associations, actual);
+        }
+
+        private static void AssertSampleGenes(GeneKDD objKDD)
+        {
+            Assert.Equal(3, objKDD.htGeneArticle.Count);
+            AssertGene(objKDD, "肿瘤蛋白p53", 2, 1, "表皮生长因子受体");
+            AssertGene(objKDD, "表皮生长因子受体", 2, 2, "肿瘤蛋白p53", "kras");
+            AssertGene(objKDD, "kras", 1, 1, "表皮生长因子受体");
+            Assert.Equal(Abstract2.Trim().ToLower(), ((GeneInfo)objKDD.htGeneArticle["kras"]).GeneInDocs[0]);
+        }
+
         [Fact]
         public void SegmentGenCorpusTakesLongestNameInTextOrder()
         {
@@ -24,7 +50,7 @@ namespace GeneAssociationDLL.Tests
         [Fact]
         public void LoadGeneKeepsRepeatedPrimaryNameOnceAndMatchesBothColumns()
         {
-            GeneKDD objKDD = new GeneKDD(WriteTemp("p53\t肿瘤蛋白p53\ntp53\t肿瘤蛋白p53\nno tab here\nEGFR\t表皮生长因子受体\nKRAS\tKRAS\n"));
+            GeneKDD objKDD = new GeneKDD(WriteTemp("no tab here\n" + Dictionary));
 
             Assert.Equal(6, objKDD.htAllDict.Count);
             foreach (string name in new[] { "p53", "tp53", "肿瘤蛋白p53", "egfr", "表皮生长因子受体", "kras" })
@@ -39,12 +65,36 @@ namespace GeneAssociationDLL.Tests
         }
 
         [Fact]
-        public void MissingDictionaryGivesEmptyDictionary()
+        public void ProcessCorpusCountsMentionsAbstractsAndAssociationsByPrimaryName()
+        {
+            GeneKDD objKDD = new GeneKDD(WriteTemp(Dictionary));
+            objKDD.ProcessCorpus(WriteTemp("【篇名】:p53研究\n" + Abstract1 + Abstract2));
+
+            AssertSampleGenes(objKDD);
+        }
+
+        [Fact]
+        public void ProcessDirCorpusSumsTxtFilesOnly()
+        {
+            string strDir = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllText(Path.Combine(strDir, "a.txt"), Abstract1);
+            File.WriteAllText(Path.Combine(strDir, "b.txt"), Abstract2);
+            File.WriteAllText(Path.Combine(strDir, "c.csv"), "【摘要】:kras与p53\n");
+            GeneKDD objKDD = new GeneKDD(WriteTemp(Dictionary));
+            objKDD.ProcessDirCorpus(strDir);
+
+            AssertSampleGenes(objKDD);
+        }
+
+        [Fact]
+        public void MissingFilesGiveNoExceptionAndNothingLoaded()
         {
             GeneKDD objKDD = new GeneKDD(Path.Combine(Path.GetTempPath(), "no-such-dictionary.txt"));
+            objKDD.ProcessCorpus(Path.Combine(Path.GetTempPath(), "no-such-corpus.txt"));
 
             Assert.Empty(objKDD.htAllDict);
             Assert.Empty(objKDD.htEnName2CnName);
+            Assert.Empty(objKDD.htGeneArticle);
         }
     }
 }
