@@ -33,7 +33,7 @@ namespace GeneAssociationDLL
                 string strFileName = f.FullName;
                 try
                 {
-                    StreamReader objReader = new StreamReader(strFileName);
+                    using StreamReader objReader = new StreamReader(strFileName);
                     string strHead = "【摘要】:";
                     string text = null;
                     while ((text = objReader.ReadLine()) != null)
@@ -91,6 +91,7 @@ namespace GeneAssociationDLL
                 catch (Exception e)
                 {
                     Debug.WriteLine(e.ToString());
+                    throw;
                 }
             }
         }
@@ -103,7 +104,7 @@ namespace GeneAssociationDLL
 
             try
             {
-                StreamReader objReader = new StreamReader(fileName);
+                using StreamReader objReader = new StreamReader(fileName);
                 string strHead = "【摘要】:";
                 string text = null;
                 while ((text = objReader.ReadLine()) != null)
@@ -161,6 +162,7 @@ namespace GeneAssociationDLL
             catch (Exception e)
             {
                 Debug.WriteLine(e.ToString());
+                throw;
             }
         }
 
@@ -186,7 +188,7 @@ namespace GeneAssociationDLL
                     end = end - numWordLength;
                     numWordLength = numMaxLen;
                 }
-                else if (numWordLength == 1)
+                else if (numWordLength <= 1)
                 {
                     start++;
                     end--;
@@ -203,7 +205,7 @@ namespace GeneAssociationDLL
         {
             try
             {
-                StreamReader sr = new StreamReader(fileName, Encoding.Default);
+                using StreamReader sr = new StreamReader(fileName, Encoding.Default);
                 string text = "";
                 while ((text = sr.ReadLine()) != null)
                 {
@@ -239,6 +241,7 @@ namespace GeneAssociationDLL
             catch (Exception e)
             {
                 Debug.WriteLine(e.ToString());
+                throw;
             }
         }
     }

@@ -14,6 +14,11 @@ namespace GeneAssociationDLL.Tests
             return fileName;
         }
 
+        private static void AssertClosed(string fileName)
+        {
+            File.Open(fileName, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+
         private const string Dictionary = "p53\t肿瘤蛋白p53\ntp53\t肿瘤蛋白p53\nEGFR\t表皮生长因子受体\nKRAS\tKRAS\n";
         private const string Abstract1 = "【摘要】:本研究发现p53与EGFR在肺癌中共同表达,tp53突变。\n";
         private const string Abstract2 = "【摘要】:表皮生长因子受体与KRAS相关。\n";
@@ -50,7 +55,9 @@ namespace GeneAssociationDLL.Tests
         [Fact]
         public void LoadGeneKeepsRepeatedPrimaryNameOnceAndMatchesBothColumns()
         {
-            GeneKDD objKDD = new GeneKDD(WriteTemp("no tab here\n" + Dictionary));
+            string strDictionary = WriteTemp("no tab here\n" + Dictionary);
+            GeneKDD objKDD = new GeneKDD(strDictionary);
+            AssertClosed(strDictionary);
 
             Assert.Equal(6, objKDD.htAllDict.Count);
             foreach (string name in new[] { "p53", "tp53", "肿瘤蛋白p53", "egfr", "表皮生长因子受体", "kras" })
@@ -68,7 +75,9 @@ namespace GeneAssociationDLL.Tests
         public void ProcessCorpusCountsMentionsAbstractsAndAssociationsByPrimaryName()
         {
             GeneKDD objKDD = new GeneKDD(WriteTemp(Dictionary));
-            objKDD.ProcessCorpus(WriteTemp("【篇名】:p53研究\n" + Abstract1 + Abstract2));
+            string strCorpus = WriteTemp("【篇名】:p53研究\n" + Abstract1 + Abstract2);
+            objKDD.ProcessCorpus(strCorpus);
+            AssertClosed(strCorpus);
 
             AssertSampleGenes(objKDD);
         }
@@ -82,19 +91,20 @@ namespace GeneAssociationDLL.Tests
             File.WriteAllText(Path.Combine(strDir, "c.csv"), "【摘要】:kras与p53\n");
             GeneKDD objKDD = new GeneKDD(WriteTemp(Dictionary));
             objKDD.ProcessDirCorpus(strDir);
+            AssertClosed(Path.Combine(strDir, "a.txt"));
 
             AssertSampleGenes(objKDD);
         }
 
         [Fact]
-        public void MissingFilesGiveNoExceptionAndNothingLoaded()
+        public void EmptyDictionaryFindsNothingAndMissingFilesThrow()
         {
-            GeneKDD objKDD = new GeneKDD(Path.Combine(Path.GetTempPath(), "no-such-dictionary.txt"));
-            objKDD.ProcessCorpus(Path.Combine(Path.GetTempPath(), "no-such-corpus.txt"));
-
-            Assert.Empty(objKDD.htAllDict);
-            Assert.Empty(objKDD.htEnName2CnName);
+            GeneKDD objKDD = new GeneKDD(WriteTemp(""));
+            objKDD.ProcessCorpus(WriteTemp(Abstract1));
             Assert.Empty(objKDD.htGeneArticle);
+
+            Assert.Throws<FileNotFoundException>(() => new GeneKDD(Path.Combine(Path.GetTempPath(), "no-such-dictionary.txt")));
+            Assert.Throws<FileNotFoundException>(() => objKDD.ProcessCorpus(Path.Combine(Path.GetTempPath(), "no-such-corpus.txt")));
         }
     }
 }
