@@ -22,10 +22,6 @@ namespace GeneAssociationDLL
 
         public void ProcessDirCorpus(string strDir)
         {
-            int numGen = 0;
-            int numName = 0;
-            int numAll = 0;
-
             DirectoryInfo objDir = new DirectoryInfo(strDir);
             FileInfo[] arrFile = objDir.GetFiles("*.txt");
             foreach (FileInfo f in arrFile)
@@ -43,10 +39,8 @@ namespace GeneAssociationDLL
                         if (nPos < 0)
                             continue;
                         IList<string> listGen = SegmentGenCorpus(text);
-                        bool bNew = true;
                         for (int j = 0; j < listGen.Count; j++)
                         {
-                            numAll++;
                             string geneFirstname = listGen[j];
                             if (htEnName2CnName.Contains(geneFirstname))
                             {
@@ -60,7 +54,6 @@ namespace GeneAssociationDLL
                                 objInfo.Num_Gene = 1;
                                 objInfo.GeneInDocs.Add(text);
                                 htGeneArticle.Add(geneFirstname, objInfo);
-                                numGen++;
                             }
                             else
                             {
@@ -98,10 +91,6 @@ namespace GeneAssociationDLL
 
         public void ProcessCorpus(string fileName)
         {
-            int numGen = 0;
-            int numName = 0;
-            int numAll = 0;
-
             try
             {
                 using StreamReader objReader = new StreamReader(fileName);
@@ -114,10 +103,8 @@ namespace GeneAssociationDLL
                     if (nPos < 0)
                         continue;
                     IList<string> listGen = SegmentGenCorpus(text);
-                    bool bNew=true;
                     for (int j = 0; j < listGen.Count; j++)
                     {
-                        numAll++;
                         string geneFirstname = listGen[j];
                         if (htEnName2CnName.Contains(geneFirstname))
                         {
@@ -131,7 +118,6 @@ namespace GeneAssociationDLL
                             objInfo.Num_Gene=1;
                             objInfo.GeneInDocs.Add(text);
                             htGeneArticle.Add(geneFirstname, objInfo);
-                            numGen++;
                         }
                         else
                         {
@@ -169,13 +155,10 @@ namespace GeneAssociationDLL
         public IList<string> SegmentGenCorpus(string text)
         {
             IList<string> segGen = new List<string>();
-            int len = text.Length;
-            string chTemp = string.Empty;
             int numMaxLen = this.GenMaxLength;
             int numWordLength = numMaxLen;
             int start = 0;
             int end = text.Length;
-            string[] arrWord = text.Split(' ');
             while (end > 0)
             {
                 if (end < numWordLength) numWordLength = end;
