@@ -4,7 +4,7 @@ namespace GeneAssociationDLL
 {
     public class GeneInfo
     {
-        private string entName;
+        private string geneSymbol;
         private int frequency;
         private int numDoc;
         private ArrayList arrDocs;
@@ -18,8 +18,8 @@ namespace GeneAssociationDLL
 
         public string GeneSymbol
         {
-            get { return entName; }
-            set { entName = value; }
+            get { return geneSymbol; }
+            set { geneSymbol = value; }
         }
 
         public int Num_Gene
